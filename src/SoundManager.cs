@@ -93,11 +93,11 @@ public class SoundManager : MonoBehaviour
 
         returnToJewelryAfterMainStoneDecorationSound = null;
 
-        // Both values are read only when SoundOn was saved before. If MusicOn has no stored value,
-        // GetInt returns 0 and music is treated as off.
+        // Both values are read only when SoundOn was saved before. Nothing saves MusicOn, so a
+        // missing MusicOn reads as on.
         if (PlayerPrefs.HasKey("SoundOn"))
         {
-            musicOn = PlayerPrefs.GetInt("MusicOn");
+            musicOn = PlayerPrefs.GetInt("MusicOn", 1);
             soundOn = PlayerPrefs.GetInt("SoundOn");
 
             if(soundOn == 1)

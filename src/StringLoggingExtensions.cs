@@ -1,18 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Names are written verbatim into the color tag through ToString, so they must stay lowercase
-/// names that rich text recognises.
-/// </summary>
-public enum Colors {                            
-	red,      
-	green,
-	blue,
-	yellow,
-	silver
-}                
-
-
 public static class StringLoggingExtensions{
 	public static string Colored(this string message, Colors color)
 	{

@@ -6,6 +6,10 @@ using System;
 
 #region 데이타 관리
 
+/// <summary>
+/// Names are written verbatim into the color tag through ToString, so they must stay lowercase
+/// names that rich text recognises.
+/// </summary>
 public enum Colors
 {
     aqua, black, blue, brown, cyan, darkblue, fuchsia, green, grey, lightblue, lime, magenta, maroon, navy, olive, purple, red, silver, teal, white, yellow
@@ -39,7 +43,7 @@ enum ETargetDoneGood
 
 public enum EyeLashType
 {
-    Type1 = 0,
+    Top = 0,
     Type2 = 1
 }
 

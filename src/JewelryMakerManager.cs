@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JewelryMakerManager : MonoBehaviour
+{
+    public static JewelryType chosenJewelryType;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Rate : MonoBehaviour
+{
+    public static int alreadyRated;
+    public static int appStartedNumber;
+}
