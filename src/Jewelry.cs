@@ -34,9 +34,10 @@ public class Jewelry : MonoBehaviour
                 stickerRect.rotation = mainStoneData.stickerRotations[i];
             }
         }
-        if (SecondEarring() != null)
+        Jewelry second = SecondEarring();
+        if (second != null)
         {
-            SecondEarring().SetMainStones(mainStoneData);
+            second.SetMainStones(mainStoneData);
         }
     }
 
@@ -46,9 +47,10 @@ public class Jewelry : MonoBehaviour
         {
             stone.sprite = sideStone;
         }
-        if (SecondEarring() != null)
+        Jewelry second = SecondEarring();
+        if (second != null)
         {
-            SecondEarring().SetSideStones1(sideStone);
+            second.SetSideStones1(sideStone);
         }
     }
 
@@ -58,9 +60,10 @@ public class Jewelry : MonoBehaviour
         {
             stone.sprite = sideStone;
         }
-        if (SecondEarring() != null)
+        Jewelry second = SecondEarring();
+        if (second != null)
         {
-            SecondEarring().SetSideStones2(sideStone);
+            second.SetSideStones2(sideStone);
         }
     }
 
@@ -70,9 +73,10 @@ public class Jewelry : MonoBehaviour
         {
             part.color = color;
         }
-        if (SecondEarring() != null)
+        Jewelry second = SecondEarring();
+        if (second != null)
         {
-            SecondEarring().ChangeBaseColor(color);
+            second.ChangeBaseColor(color);
         }
     }
 
