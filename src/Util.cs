@@ -341,10 +341,9 @@ public class Util : MonoBehaviour {
                     if (img != null)
                     {
                         // sprite_name is a comma-terminated list, so each entry needs a trailing
-                        // comma. For "a,b," a sprite named "b" matches because "b," is found. A
-                        // substring match also hides a sprite named "ab" when "ab," appears in the
-                        // list.
-                        if (img.sprite != null && sprite_name.IndexOf(img.sprite.name + ",")>=0)
+                        // comma. A sprite matches only a whole entry: for "ab," a sprite named "b"
+                        // does not match.
+                        if (img.sprite != null && ("," + sprite_name).IndexOf("," + img.sprite.name + ",")>=0)
                         {
                             o.SetActive(false);
                         }
@@ -431,7 +430,7 @@ public class Util : MonoBehaviour {
                     Image img = o.GetComponent<Image>();
                     if (img != null)
                     {
-                        if (img.sprite != null && sprite_name.IndexOf(img.sprite.name + ",") >= 0)
+                        if (img.sprite != null && ("," + sprite_name).IndexOf("," + img.sprite.name + ",") >= 0)
                         {
                             // Only the Image component is turned off here, so the object and its
                             // children, including any Text, stay active. hideByAnImgSprite
