@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using UnityEngine;
-
 /// <summary>
 /// Menu is a UI panel whose open/close state is held by the Animator bool "IsOpen".
 /// </summary>
@@ -15,20 +13,20 @@ public class Menu : MonoBehaviour
     {
         get
         {
-            return _animtor.GetBool("IsOpen");
+            return _animator.GetBool("IsOpen");
         }
 
         set
         {
-            _animtor.SetBool("IsOpen", value);
+            _animator.SetBool("IsOpen", value);
         }
     }
 
-    private Animator _animtor;
+    private Animator _animator;
 
     public void Awake()
     {
-        _animtor = GetComponent<Animator>();
+        _animator = GetComponent<Animator>();
 
         var rectTransform = GetComponent<RectTransform>();
         // Zero offsets make the panel fill its anchors. This assumes the anchors are set to
