@@ -186,7 +186,6 @@ public class MakeUpManager : MonoBehaviour
 	/// </summary>
 	public void DefaultBlush()
 	{
-		Color defaultEyeColor = girlsData.characters[girlsData.selectedGirlIndex].defaultBlush;
 		blush.gameObject.SetActive(true);
 		blush.GetComponent<Image>().color = girlsData.characters[girlsData.selectedGirlIndex].defaultBlush;
 	}
@@ -359,7 +358,6 @@ public class MakeUpManager : MonoBehaviour
 
 	public void DefaultEyeShadow()
 	{
-		Color defaultEyeColor = girlsData.characters[girlsData.selectedGirlIndex].defaultEyeShadow;
 		leftEyeShadow.gameObject.SetActive(true);
 		rightEyeShadow.gameObject.SetActive(true);
 		leftEyeShadow.GetComponent<Image>().color = girlsData.characters[girlsData.selectedGirlIndex].defaultEyeShadow;
