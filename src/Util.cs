@@ -49,8 +49,7 @@ public class Util : MonoBehaviour {
     /// </summary>
     public static void Recursive(GameObject parentGameObject)
     {
-        GameObject gameObject = parentGameObject;
-        foreach (Transform child in gameObject.transform)
+        foreach (Transform child in parentGameObject.transform)
         {
             Util.fLog(child.name);
         }
@@ -89,22 +88,22 @@ public class Util : MonoBehaviour {
         {
             try {
 
-                string strT  = Application.loadedLevelName+","+o.name + "," + o.tag + ",";
-                Text xx = o.GetComponent<Text>();
-                if (xx != null)
+                string info  = Application.loadedLevelName+","+o.name + "," + o.tag + ",";
+                Text text = o.GetComponent<Text>();
+                if (text != null)
                 {
-                    strT += "text=" + xx.text + ",";
+                    info += "text=" + text.text + ",";
                 }
                 Image img = o.GetComponent<Image>();
                 if (img != null)
                 {
-                    strT += "image=" + img.name + ",";
+                    info += "image=" + img.name + ",";
                     Sprite sp = img.sprite;
                     if (sp != null) {
-                        strT += "spriteStr=" + sp.name;
+                        info += "spriteStr=" + sp.name;
                     }
                 }
-                fLog(strT);
+                fLog(info);
                 Util.showComs(o.transform, o.name);
             } catch (System.Exception e) {
             }
@@ -117,21 +116,21 @@ public class Util : MonoBehaviour {
         {
             try {
             
-                Text xx = o.GetComponent<Text>();
-                if (xx != null) {
+                Text text = o.GetComponent<Text>();
+                if (text != null) {
                     // The return value reports only whether some active Text reads "返回" after the
                     // rename. Every Text found is logged whatever its content.
-                    if (xx.text == "ttt")
+                    if (text.text == "ttt")
                     {
-                        xx.text = "tt";
+                        text.text = "tt";
                     }
-                    if (xx.text == "返回") {
+                    if (text.text == "返回") {
                         val = 1;
                     }
-                    fLog(Application.loadedLevelName + ">>" + xx.name + "=" + xx.text);
+                    fLog(Application.loadedLevelName + ">>" + text.name + "=" + text.text);
                 }
-            } catch (System.Exception xx) {
-                fLog("SetHdata Error:" + xx.Message);
+            } catch (System.Exception e) {
+                fLog("SetHdata Error:" + e.Message);
             }
         }
         return val;
@@ -145,10 +144,10 @@ public class Util : MonoBehaviour {
             {
                 try
                 {
-                    Text xx = o.GetComponent<Text>();
-                    if (xx != null && xx.text == checkText)
+                    Text text = o.GetComponent<Text>();
+                    if (text != null && text.text == checkText)
                     {
-                        xx.text = toText;
+                        text.text = toText;
                         ck = true;
                         // This break leaves the object loop, not just the check, so at most one
                         // Text across all objects is replaced. The child scan below can also stop
@@ -157,7 +156,7 @@ public class Util : MonoBehaviour {
                         break;
                     }
                 }
-                catch (System.Exception xx)
+                catch (System.Exception e)
                 {
                 }
                 try
@@ -167,19 +166,19 @@ public class Util : MonoBehaviour {
                     // more than once.
                     foreach (Transform t in o.GetComponentsInChildren<Transform>())
                     {
-                        Text xx = t.GetComponent<Text>();
-                        if (xx != null && xx.text == checkText)
+                        Text text = t.GetComponent<Text>();
+                        if (text != null && text.text == checkText)
                         {
-                            xx.text = toText;
+                            text.text = toText;
                             ck = true;
                             break;
                         }
                     }
                 }
-                catch (System.Exception xx) { }
+                catch (System.Exception e) { }
             }
         }
-        catch (System.Exception xx) {
+        catch (System.Exception e) {
         }
         return ck;
     }
@@ -369,10 +368,10 @@ public class Util : MonoBehaviour {
                 return;
             }
             string infos = "Click>>{"+anName+"},ObjName={"+o.name + "," + o.tag + "},";
-            Text xx = o.GetComponent<Text>();
-            if (xx != null)
+            Text text = o.GetComponent<Text>();
+            if (text != null)
             {
-                infos += "text=" + xx.text + ",";
+                infos += "text=" + text.text + ",";
             }
             else {
                 infos += "no_text,";
