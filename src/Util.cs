@@ -136,7 +136,7 @@ public class Util : MonoBehaviour {
         return val;
     }
     public static bool setValByText(string checkText, string toText) {
-        bool ck = false;
+        bool replaced = false;
         try
         {
             GameObject[] objects = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
@@ -148,7 +148,7 @@ public class Util : MonoBehaviour {
                     if (text != null && text.text == checkText)
                     {
                         text.text = toText;
-                        ck = true;
+                        replaced = true;
                         // This break leaves the object loop, not just the check, so at most one
                         // Text across all objects is replaced. The child scan below can also stop
                         // after one match per object, but it is reached only when no direct match
@@ -170,7 +170,7 @@ public class Util : MonoBehaviour {
                         if (text != null && text.text == checkText)
                         {
                             text.text = toText;
-                            ck = true;
+                            replaced = true;
                             break;
                         }
                     }
@@ -180,7 +180,7 @@ public class Util : MonoBehaviour {
         }
         catch (System.Exception e) {
         }
-        return ck;
+        return replaced;
     }
     /// <summary>
     /// Replaces the exact text "resume" anywhere under the transform.
@@ -207,18 +207,18 @@ public class Util : MonoBehaviour {
     public static int  getVstatus() {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
             // Returns 0 when the Java class or method is unavailable, for example outside an
             // Android build, and the same 0 may also come from Java itself.
-            return jc1.CallStatic<int>("getShowAdStatus");
+            return bridge.CallStatic<int>("getShowAdStatus");
         } catch (System.Exception e) { }
         return 0;
     }
     public static void showAd() {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
-            jc1.CallStatic("showAd");
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
+            bridge.CallStatic("showAd");
         }
         catch (System.Exception e)
         {
@@ -228,8 +228,8 @@ public class Util : MonoBehaviour {
     public static void exit() {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
-            jc1.CallStatic("exit");
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
+            bridge.CallStatic("exit");
         }
         catch (System.Exception e)
         {
@@ -239,8 +239,8 @@ public class Util : MonoBehaviour {
     public static bool viewVid() {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
-            jc1.CallStatic("viewVideo");
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
+            bridge.CallStatic("viewVideo");
             // Returns true as soon as the Java call returns without throwing. This says nothing
             // about whether a video was actually shown.
             return true;
@@ -255,10 +255,10 @@ public class Util : MonoBehaviour {
 
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
             // The int is boxed into the argument array so that a Java static method taking an int
             // is matched.
-            jc1.CallStatic("showBan", new object[] { flag });
+            bridge.CallStatic("showBan", new object[] { flag });
         }
         catch (System.Exception e)
         {
@@ -270,9 +270,9 @@ public class Util : MonoBehaviour {
     public static int login() {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
             // As with getVstatus, 0 covers both a failed call and a 0 returned from Java.
-            return jc1.CallStatic<int>("login");
+            return bridge.CallStatic<int>("login");
         }
         catch (System.Exception e)
         {
@@ -492,8 +492,8 @@ public class Util : MonoBehaviour {
     {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
-            jc1.CallStatic("log", new object[] { msg });
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
+            bridge.CallStatic("log", new object[] { msg });
         }
         catch (System.Exception e)
         {
@@ -553,8 +553,8 @@ public class Util : MonoBehaviour {
     {
         try
         {
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.obterel.comms.MyGet");
-            jc1.CallStatic("callFeeds", new object[] { type });
+            AndroidJavaClass bridge = new AndroidJavaClass("com.obterel.comms.MyGet");
+            bridge.CallStatic("callFeeds", new object[] { type });
         }
         catch (System.Exception e)
         {
