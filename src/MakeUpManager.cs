@@ -754,15 +754,15 @@ public class MakeUpManager : MonoBehaviour
 	public void ShowVideoNotReadyPopUp(string message)
 	{
 		Debug.Log("PRIKAZI NIJE READY POPUP");
-		// Find runs on Canvas before pp is null-checked, so a missing Canvas or a missing path
+		// Find runs on Canvas before popUp is null-checked, so a missing Canvas or a missing path
 		// throws before that check, and .gameObject also throws if the path is not found.
-		GameObject pp = GameObject.Find("Canvas").transform.Find("PopUps/PopUpMessage").gameObject;
-		if (pp != null)
+		GameObject popUp = GameObject.Find("Canvas").transform.Find("PopUps/PopUpMessage").gameObject;
+		if (popUp != null)
 		{
-			pp.transform.Find("AnimationHolder/Body/HeaderHolder/TextHeader").GetComponent<Text>().text = "VIDEO NOT READY";
-			pp.transform.Find("AnimationHolder/Body/ContentHolder/TextBG/TextHeader").GetComponent<Text>().text = "Video not ready, please try again later!";
-			pp.gameObject.SetActive(true);
-			pp.GetComponent<Menu>().IsOpen = true;
+			popUp.transform.Find("AnimationHolder/Body/HeaderHolder/TextHeader").GetComponent<Text>().text = "VIDEO NOT READY";
+			popUp.transform.Find("AnimationHolder/Body/ContentHolder/TextBG/TextHeader").GetComponent<Text>().text = "Video not ready, please try again later!";
+			popUp.gameObject.SetActive(true);
+			popUp.GetComponent<Menu>().IsOpen = true;
 		}
 	}
 
